@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Widens the field of view on screens taller than the 1536x2048 reference aspect.
+/// </summary>
+public class CameraScale : MonoBehaviour {
+
+    public int ManualWidth = 1536;
+    public int ManualHeight = 2048;
+
+    void Start()
+    {
+      
+
+        int height;
+        if (System.Convert.ToSingle(Screen.height) / Screen.width > System.Convert.ToSingle(ManualHeight) / ManualWidth)
+        {
+            // Height at the reference width; for example, 1080x2340 gives 1536/1080*2340, which
+            // rounds to 3328.
+            height = Mathf.RoundToInt(System.Convert.ToSingle(ManualWidth) / Screen.width * Screen.height);
+        }else
+        {
+            height = ManualHeight;
+        }
+
+        var cam = GetComponent<Camera>();
+
+        // Integer division truncates before the conversion: 3328/800 gives 4, and 2048/800 gives
+        // 2, so the field of view is doubled even at the reference aspect.
+        var rateX = System.Convert.ToSingle(height / 800);
+        cam.fieldOfView *= rateX;
+    }
+
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Reveals up to three hints that persist in PlayerPrefs under hintKey and keys.
+/// </summary>
+public class HintManager : MonoBehaviour {
+
+    [HideInInspector]
+    public int hintCount;
+    public string hintKey;
+    public string[] keys = new string[3];
+    public GameObject[] hintObj;
+    private void Start()
+    {
+        hintCount = PlayerPrefs.GetInt(hintKey);
+
+        for (int i = 0; i < keys.Length; i++)
+        {
+            string opened = PlayerPrefs.GetString(keys[i]);
+            // A missing hintKey reads as 0, so hint 0 is always shown at startup.
+            int t1 = PlayerPrefs.GetInt(hintKey);
+
+            if (opened == "true" || t1 >= i)
+            {
+                hintObj[i].SetActive(true);
+            }
+        }
+    }
+
+    public void OpenHint(string key)
+    {
+        // The index is capped at 2, so hintObj needs at least three entries.
+        if (hintCount > 2)
+            return;
+
+        hintObj[hintCount].SetActive(true);
+        PlayerPrefs.SetString(key, "true");
+        // Stores the index just opened, not the count; at startup, index i is shown when the
+        // stored value is at least i.
+        PlayerPrefs.SetInt(hintKey, hintCount);
+        hintCount++;
+    }
+}
