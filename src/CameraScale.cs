@@ -25,9 +25,8 @@ public class CameraScale : MonoBehaviour {
 
         var cam = GetComponent<Camera>();
 
-        // Integer division truncates before the conversion: 3328/800 gives 4, and 2048/800 gives
-        // 2, so the field of view is doubled even at the reference aspect.
-        var rateX = System.Convert.ToSingle(height / 800);
+        // Divides as a float, so the field of view grows with the height: 3328/800 gives 4.16.
+        var rateX = System.Convert.ToSingle(height) / 800;
         cam.fieldOfView *= rateX;
     }
 

@@ -17,10 +17,10 @@ public class HintManager : MonoBehaviour {
         for (int i = 0; i < keys.Length; i++)
         {
             string opened = PlayerPrefs.GetString(keys[i]);
-            // A missing hintKey reads as 0, so hint 0 is always shown at startup.
+            // hintKey holds the count of opened hints, so index i is shown while it is above i.
             int t1 = PlayerPrefs.GetInt(hintKey);
 
-            if (opened == "true" || t1 >= i)
+            if (opened == "true" || t1 > i)
             {
                 hintObj[i].SetActive(true);
             }
@@ -35,9 +35,8 @@ public class HintManager : MonoBehaviour {
 
         hintObj[hintCount].SetActive(true);
         PlayerPrefs.SetString(key, "true");
-        // Stores the index just opened, not the count; at startup, index i is shown when the
-        // stored value is at least i.
-        PlayerPrefs.SetInt(hintKey, hintCount);
         hintCount++;
+        // Stores the count of opened hints, which Start reads back.
+        PlayerPrefs.SetInt(hintKey, hintCount);
     }
 }

@@ -50,8 +50,7 @@ public class Items : MonoBehaviour
     }
 
     /// <summary>
-    /// Does not parent the icon to itemSlot, so transform.Find in the use methods cannot locate it
-    /// unless it is parented elsewhere.
+    /// Parents the icon to itemSlot as GetItem does, so that UseItemStep finds it there.
     /// </summary>
     public void GetStepItem(string id)
     {
@@ -61,6 +60,7 @@ public class Items : MonoBehaviour
             Quaternion.identity
             );
 
+        item.transform.parent = itemSlot.transform;
         item.transform.position = itemSlot.transform.position;
         item.name = id;
         Item tempItem = new Item();

@@ -1,0 +1,50 @@
+// Stand-in of Unity's engine (UnityEngine.Events), not Unity itself: events that a scene's event
+// lists fill; here the host fills them with AddListener.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            calls.Add(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (var call in calls.ToArray())
+            {
+                call();
+            }
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            calls.Add(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (var call in calls.ToArray())
+            {
+                call(arg0);
+            }
+        }
+    }
+}
