@@ -1,7 +1,6 @@
 // Stand-in of Unity's engine (UnityEngine), not Unity itself: assets, sound, animation and camera.
 // Nothing is heard or drawn: a clip is a name and a length, a source plays for that long, and an
 // Animation calls its clip's events by method name on its object's components at their times.
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -96,7 +95,7 @@ namespace UnityEngine
                 var functionName = clip.events[fired++].functionName;
                 foreach (var c in gameObject.components.ToArray())
                 {
-                    c.GetType().GetMethod(functionName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, null);
+                    PlayerLoop.Call(c, functionName);
                 }
             }
         }
