@@ -39,9 +39,9 @@ public class AdMoveControl : MonoBehaviour
     /// </summary>
     public void ShowVideo()
     {
+        ButtonState(false);
         StartCoroutine(_ShowVideo());
         Debug.Log("Show");
-        ButtonState(false);
     }
     /// <summary>
     /// Checks the load state before each one-second wait and again right after it, so an ad is
@@ -50,9 +50,11 @@ public class AdMoveControl : MonoBehaviour
     IEnumerator _ShowVideo()
     {
         BlockState(true);
-        // When offline, this shows the message and re-enables the buttons, but the wait loop below
-        // still runs afterwards.
+        // When offline, this shows the message and re-enables the buttons, and the wait loop below
+        // is skipped.
         yield return ConncetCheck();
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+            yield break;
 
         int countDonw = 0;
         while (true)

@@ -25,8 +25,9 @@ public class CameraScale : MonoBehaviour {
 
         var cam = GetComponent<Camera>();
 
-        // Divides as a float, so the field of view grows with the height: 3328/800 gives 4.16.
-        var rateX = System.Convert.ToSingle(height) / 800;
+        // Divides as a float by the reference height, so the reference aspect keeps the field of
+        // view and 3328/2048 gives 1.625.
+        var rateX = System.Convert.ToSingle(height) / ManualHeight;
         cam.fieldOfView *= rateX;
     }
 

@@ -153,7 +153,7 @@ public class Items : MonoBehaviour
             tempStr = itemList[0].id;
         }
 
-        if (itemSlot.transform.Find(tempStr))
+        if (itemList.Count > 0 && itemSlot.transform.Find(tempStr))
         {
             Destroy(itemSlot.transform.Find(tempStr).gameObject);
             // The item's step picks the event, so UseStepItemList needs an entry for every step

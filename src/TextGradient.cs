@@ -12,6 +12,11 @@ public class TextGradient : BaseMeshEffect
     /// </summary>
     public override void ModifyMesh(VertexHelper vh)
     {
+        if (!IsActive())
+        {
+            return;
+        }
+
         float topY = -1;
         float bottomY = -1;
 
@@ -20,13 +25,13 @@ public class TextGradient : BaseMeshEffect
             UIVertex vertex = new UIVertex();
             vh.PopulateUIVertex(ref vertex, i);
 
-            // -1 serves as the unset marker, so a vertex at exactly y = -1 resets the range.
-            if (topY == -1)
+            // The first vertex sets both bounds.
+            if (i == 0)
             {
                 topY = vertex.position.y;
             }
 
-            if (bottomY == -1)
+            if (i == 0)
             {
                 bottomY = vertex.position.y;
             }

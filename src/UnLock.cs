@@ -16,7 +16,7 @@ public class UnLock : MonoBehaviour {
     
     public void UnlockDoor()
     {
-        if (itemSlot.transform.Find(keyId) ||!isNeedKey)
+        if (!isNeedKey || itemSlot.transform.Find(keyId))
         {
             unlockEvent.Invoke();
         }

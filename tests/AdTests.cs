@@ -70,11 +70,14 @@ public class AdTests : SceneTest
     [Fact]
     public void OfflineShowsTheMessageAtOnce()
     {
-        Application.internetReachability = NetworkReachability.NotReachable;
         Stage();
+        Application.internetReachability = NetworkReachability.NotReachable;
         control.ShowVideo();
         Assert.NotNull(GameObject.Find("NoVideo(Clone)"));
         Assert.Null(GameObject.Find("Loading(Clone)"));
+        Wait(6);
+        Assert.False(hints.hintObj[0].activeSelf);
+        AssertLocked(false);
     }
 
     [Fact]

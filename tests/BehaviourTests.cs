@@ -109,8 +109,8 @@ public class BehaviourTests : SceneTest
     }
 
     [Theory]
-    [InlineData(1080, 2340, 249.6f)]
-    [InlineData(1536, 2048, 153.6f)]
+    [InlineData(1080, 2340, 97.5f)]
+    [InlineData(1536, 2048, 60f)]
     public void CameraFieldOfViewGrowsWithTheScaledHeight(int width, int height, float fieldOfView)
     {
         Screen.width = width;

@@ -92,6 +92,8 @@ public class ItemTests : SceneTest
         Assert.Null(Slot.Find("S"));
         items.UseItemStep();
         Assert.Equal(0, Slot.childCount);
+        items.UseItemStep();
+        Assert.True(items.itemSlot);
         Assert.Equal(new[] { "step item 1", "step item 0", "step 2" }, events);
     }
 
@@ -116,6 +118,7 @@ public class ItemTests : SceneTest
 
         Object.Destroy(door.itemSlot.transform.Find("Key").gameObject);
         door.isNeedKey = false;
+        door.itemSlot = null;
         door.UnlockDoor();
         Assert.Equal(2, opened);
     }

@@ -342,6 +342,10 @@ namespace UnityEngine
 
         public Transform Find(string name)
         {
+            if (name == "")
+            {
+                return this;
+            }
             return children.FirstOrDefault(c => c.gameObject.name == name);
         }
     }

@@ -82,5 +82,10 @@ namespace UnityEngine.UI
     public abstract class BaseMeshEffect : MonoBehaviour
     {
         public abstract void ModifyMesh(VertexHelper vh);
+
+        public bool IsActive()
+        {
+            return enabled && gameObject.activeInHierarchy;
+        }
     }
 }
