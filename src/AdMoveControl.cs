@@ -52,11 +52,11 @@ public class AdMoveControl : MonoBehaviour
         BlockState(true);
         // When offline, this shows the message and re-enables the buttons, and the wait loop below
         // is skipped.
-        yield return ConncetCheck();
+        yield return ConnectCheck();
         if (Application.internetReachability == NetworkReachability.NotReachable)
             yield break;
 
-        int countDonw = 0;
+        int countDown = 0;
         while (true)
         {
             if (AdMove.ins.rewardBasedVideo.IsLoaded())
@@ -67,9 +67,9 @@ public class AdMoveControl : MonoBehaviour
                 break;
 
             }
-            countDonw++;
+            countDown++;
             yield return new WaitForSeconds(1);
-            Debug.LogWarning(countDonw);
+            Debug.LogWarning(countDown);
 
             if (AdMove.ins.rewardBasedVideo.IsLoaded())
             {
@@ -81,7 +81,7 @@ public class AdMoveControl : MonoBehaviour
 
             // Five one-second waits give a timeout of about five seconds; the buttons are only
             // unlocked again on this path, when the ad opens, or when offline.
-            if (countDonw >= 5)
+            if (countDown >= 5)
             {
                 Debug.Log("GetNew");
                 MessageState(true);
@@ -92,7 +92,7 @@ public class AdMoveControl : MonoBehaviour
         }
     }
 
-    IEnumerator ConncetCheck()
+    IEnumerator ConnectCheck()
     {
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {

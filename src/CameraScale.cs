@@ -27,8 +27,8 @@ public class CameraScale : MonoBehaviour {
 
         // Divides as a float by the reference height, so the reference aspect keeps the field of
         // view and 3328/2048 gives 1.625.
-        var rateX = System.Convert.ToSingle(height) / ManualHeight;
-        cam.fieldOfView *= rateX;
+        var rate = System.Convert.ToSingle(height) / ManualHeight;
+        cam.fieldOfView *= rate;
     }
 
 }

@@ -10,14 +10,14 @@ using UnityEngine.Events;
 public class DlaeyEvent : MonoBehaviour {
     public UnityEvent DealyEvent;
 
-    public void StartDealy(float dealy)
+    public void StartDealy(float delay)
     {
-        StartCoroutine(Dealy(dealy));
+        StartCoroutine(Delay(delay));
     }
 
-    IEnumerator Dealy(float dealy)
+    IEnumerator Delay(float delay)
     {
-        yield return new WaitForSeconds(dealy);
+        yield return new WaitForSeconds(delay);
         DealyEvent.Invoke();
     }
 }

@@ -31,23 +31,23 @@ public class MusicPlayer : MonoBehaviour
         }
 
         var isFirst = PlayerPrefs.GetString("First");
-        float valume = 0;
+        float volume = 0;
         // An empty First value means first launch, and the default volume is 1.
         if (isFirst == null || isFirst == string.Empty)
         {
-            valume = 1;
+            volume = 1;
             PlayerPrefs.SetFloat("MusicVolume", 1);
         }
         else
         {
-            valume = PlayerPrefs.GetFloat("MusicVolume");
+            volume = PlayerPrefs.GetFloat("MusicVolume");
         }
 
-        SetVolume(valume);
+        SetVolume(volume);
 
         if (musicSlider != null)
         {
-            musicSlider.value = valume;
+            musicSlider.value = volume;
         }
 
 

@@ -10,12 +10,12 @@ public class SceneSoundPlay:MonoBehaviour
 
     public void PlaySoundOnLoad()
     {
-        var m_gameObject = new GameObject("sound");
-        m_gameObject.AddComponent<AudioSource>();
-        m_gameObject.AddComponent<SceneSoundPlay>();
-        DontDestroyOnLoad(m_gameObject);
+        var soundObject = new GameObject("sound");
+        soundObject.AddComponent<AudioSource>();
+        soundObject.AddComponent<SceneSoundPlay>();
+        DontDestroyOnLoad(soundObject);
 
-        var source = m_gameObject.GetComponent<AudioSource>();
+        var source = soundObject.GetComponent<AudioSource>();
         source.playOnAwake = false;
         source.clip = sound;
         source.Play();
