@@ -13,11 +13,11 @@ public class CameraScale : MonoBehaviour {
       
 
         int height;
-        if (System.Convert.ToSingle(Screen.height) / Screen.width > System.Convert.ToSingle(ManualHeight) / ManualWidth)
+        if ((float)Screen.height / Screen.width > (float)ManualHeight / ManualWidth)
         {
             // Height at the reference width; for example, 1080x2340 gives 1536/1080*2340, which
             // rounds to 3328.
-            height = Mathf.RoundToInt(System.Convert.ToSingle(ManualWidth) / Screen.width * Screen.height);
+            height = Mathf.RoundToInt((float)ManualWidth / Screen.width * Screen.height);
         }else
         {
             height = ManualHeight;
@@ -27,7 +27,7 @@ public class CameraScale : MonoBehaviour {
 
         // Divides as a float by the reference height, so the reference aspect keeps the field of
         // view and 3328/2048 gives 1.625.
-        var rate = System.Convert.ToSingle(height) / ManualHeight;
+        var rate = (float)height / ManualHeight;
         cam.fieldOfView *= rate;
     }
 

@@ -17,10 +17,8 @@ public class HintManager : MonoBehaviour {
         for (int i = 0; i < keys.Length; i++)
         {
             string opened = PlayerPrefs.GetString(keys[i]);
-            // hintKey holds the count of opened hints, so index i is shown while it is above i.
-            int t1 = PlayerPrefs.GetInt(hintKey);
-
-            if (opened == "true" || t1 > i)
+            // hintCount is the count of opened hints, so index i is shown while it is above i.
+            if (opened == "true" || hintCount > i)
             {
                 hintObj[i].SetActive(true);
             }

@@ -39,7 +39,7 @@ public class Items : MonoBehaviour
 
         item.transform.parent = itemSlot.transform;
         item.transform.position = itemSlot.transform.position;
-        item.transform.localScale = new Vector3(1, 1, 1);
+        item.transform.localScale = Vector3.one;
         item.name = id;
 
         // An Item created with new is not attached to any GameObject; it is only used here to hold
